@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace CustomerAccess.WebApi.Models.Transactions
+{
+    public class TransactionDocumentPendingSignatureModel : TransactionModel
+    {
+        public IList<TransactionDocumentPendingSignatureItemModel> Documents { get; set; }
+    }
+}
