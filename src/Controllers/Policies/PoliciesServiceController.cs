@@ -19,6 +19,8 @@ using CustomerAccess.Interfaces;
 
 namespace CustomerAccess.WebApi.Controllers.Policies
 {
+    using TransactionRequests = CustomerAccess.Model.Transaction.TransactionRequests;
+
     [RoutePrefix("api/PoliciesService")]
     public class PoliciesServiceController : ApiController
     {
@@ -178,6 +180,7 @@ namespace CustomerAccess.WebApi.Controllers.Policies
                         {
                             Id = 1
                         },
+                        RequestDate = DateTime.Today,
                         Policy = new CustomerAccess.Model.Policies.Policies()
                         {
                             ApplicationId = model.IdApplication

@@ -1,0 +1,6 @@
+namespace CustomerAccess.Interfaces.Service
+{
+    public interface IChangeAddressRequestService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CustomerAccess.Interfaces.Service
+{
+    public interface IChangeMailRequestService
+    {
+        bool ValidateMail(string token);
+    }
+}

@@ -1,0 +1,11 @@
+namespace CustomerAccess.Model.Clients
+{
+    public enum eStatusCreate
+    {
+        Created,
+        InvalidData,
+        InvalidPolicy,
+        InvalidUserName,
+        AlreadyExists
+    }
+}

@@ -1,0 +1,8 @@
+namespace CustomerAccess.Model.Transaction
+{
+    public class TransactionType
+    {
+        public int Id { get; set; }
+        public string Description { get; set; }
+    }
+}

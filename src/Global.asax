@@ -1,0 +1,1 @@
+<%@ Application Inherits="CustomerAccess.WebApi.WebApiApplication" Language="C#" %>
