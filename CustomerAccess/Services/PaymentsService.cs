@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using CustomerAccess.Interfaces.Service;
 using CustomerAccess.Model.Policies;
 using CustomerAccess.Model.Reports;
@@ -13,15 +12,9 @@ namespace CustomerAccess.Services
         /// <summary>Los pagos de las pólizas entre ambas fechas, inclusive; null si ninguna póliza existe.</summary>
         public Report GenerateReport(List<string> policyNumbers, DateTime startDate, DateTime endDate, string user)
         {
-            List<Policies> policies = new PoliciesService().GetPolicies(policyNumbers);
-            if (!policies.Any())
+            string title = string.Format(PoliciesService.Culture, "Pagos del {0:dd/MM/yyyy} al {1:dd/MM/yyyy}", startDate, endDate);
+            return PoliciesService.PolicyReport("Pagos.txt", title, policyNumbers, user, (text, policy) =>
             {
-                return null;
-            }
-            StringBuilder text = PoliciesService.NewReport(string.Format(PoliciesService.Culture, "Pagos del {0:dd/MM/yyyy} al {1:dd/MM/yyyy}", startDate, endDate), user);
-            foreach (Policies policy in policies)
-            {
-                PoliciesService.AppendPolicy(text, policy);
                 List<Payments> payments = DataAccess.Query<Payments>(
                     "SELECT * FROM Payments WHERE PolicyId = @p0 AND date(PaymentDate) BETWEEN @p1 AND @p2 ORDER BY PaymentDate",
                     policy.Id, startDate.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd"));
@@ -30,8 +23,7 @@ namespace CustomerAccess.Services
                     text.AppendFormat(PoliciesService.Culture, "  {0:dd/MM/yyyy}  $ {1:N2}", payment.PaymentDate, payment.Amount).AppendLine();
                 }
                 text.AppendFormat(PoliciesService.Culture, "  Total: $ {0:N2}", payments.Sum(payment => payment.Amount)).AppendLine();
-            }
-            return PoliciesService.TextReport("Pagos.txt", text);
+            });
         }
     }
 }

@@ -41,62 +41,45 @@ namespace CustomerAccess.Services
 
         public Report GenerateCoveragesCertificateReport(List<string> policyNumbers, string user)
         {
-            List<Policies> policies = GetPolicies(policyNumbers);
-            if (!policies.Any())
+            return PolicyReport("CertificadoDeCoberturas.txt", "Certificado de coberturas", policyNumbers, user, (text, policy) =>
             {
-                return null;
-            }
-            StringBuilder text = NewReport("Certificado de coberturas", user);
-            foreach (Policies policy in policies)
-            {
-                AppendPolicy(text, policy);
                 foreach (Coverages coverage in DataAccess.Query<Coverages>("SELECT * FROM Coverages WHERE PolicyId = @p0 ORDER BY Id", policy.Id))
                 {
                     text.AppendFormat(Culture, "  {0}: suma asegurada $ {1:N2}", coverage.Description, coverage.InsuredAmount).AppendLine();
                 }
-            }
-            return TextReport("CertificadoDeCoberturas.txt", text);
+            });
         }
 
         public Report GenerateNonRepetitionClauseReport(List<string> policyNumbers, Dictionary<string, string> businesses, string user)
         {
-            List<Policies> policies = GetPolicies(policyNumbers);
-            if (!policies.Any())
+            return PolicyReport("ClausulaDeNoRepeticion.txt", "Cláusula de no repetición", policyNumbers, user, (text, policy) =>
             {
-                return null;
-            }
-            StringBuilder text = NewReport("Cláusula de no repetición", user);
-            foreach (Policies policy in policies)
-            {
-                AppendPolicy(text, policy);
                 foreach (KeyValuePair<string, string> business in businesses ?? new Dictionary<string, string>())
                 {
                     text.AppendFormat("  La aseguradora renuncia a todo derecho de repetición contra {0} (CUIT {1}).", business.Value, business.Key).AppendLine();
                 }
+            });
+        }
+
+        /// <summary>
+        /// Un reporte de texto con un encabezado y, por cada póliza existente entre los números dados, su línea
+        /// seguida de lo que agrega appendRows; null si ninguna póliza existe.
+        /// </summary>
+        internal static Report PolicyReport(string name, string title, List<string> policyNumbers, string user, Action<StringBuilder, Policies> appendRows)
+        {
+            List<Policies> policies = policyNumbers.Select(new PoliciesService().GetPolicy).Where(policy => policy != null).ToList();
+            if (!policies.Any())
+            {
+                return null;
             }
-            return TextReport("ClausulaDeNoRepeticion.txt", text);
-        }
-
-        /// <summary>Las pólizas existentes entre los números dados.</summary>
-        internal List<Policies> GetPolicies(List<string> policyNumbers)
-        {
-            return policyNumbers.Select(GetPolicy).Where(policy => policy != null).ToList();
-        }
-
-        internal static StringBuilder NewReport(string title, string user)
-        {
-            return new StringBuilder().AppendLine(title)
+            StringBuilder text = new StringBuilder().AppendLine(title)
                 .AppendFormat(Culture, "Emitido el {0:dd/MM/yyyy} para el usuario {1}", DateTime.Today, user).AppendLine();
-        }
-
-        internal static void AppendPolicy(StringBuilder text, Policies policy)
-        {
-            text.AppendLine().AppendFormat(Culture, "Póliza {0} ({1}), vigencia del {2:dd/MM/yyyy} al {3:dd/MM/yyyy}",
-                policy.PolicyNumber, policy.Status, policy.ValidFrom, policy.ValidTo).AppendLine();
-        }
-
-        internal static Report TextReport(string name, StringBuilder text)
-        {
+            foreach (Policies policy in policies)
+            {
+                text.AppendLine().AppendFormat(Culture, "Póliza {0} ({1}), vigencia del {2:dd/MM/yyyy} al {3:dd/MM/yyyy}",
+                    policy.PolicyNumber, policy.Status, policy.ValidFrom, policy.ValidTo).AppendLine();
+                appendRows(text, policy);
+            }
             return new Report { Name = name, ContentType = "text/plain; charset=utf-8", Content = Encoding.UTF8.GetBytes(text.ToString()) };
         }
     }
