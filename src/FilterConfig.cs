@@ -1,6 +1,5 @@
 using System.Web;
 using System.Web.Mvc;
-using CustomerAccess.WebApi.Filters;
 
 namespace CustomerAccess.WebApi
 {
@@ -9,7 +8,6 @@ namespace CustomerAccess.WebApi
         public static void RegisterGlobalFilters(GlobalFilterCollection filters)
         {
             filters.Add(new HandleErrorAttribute());
-            filters.Add(new ExceptionHandlingFilter());
         }
     }
 }

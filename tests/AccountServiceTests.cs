@@ -40,6 +40,9 @@ namespace CustomerAccess.WebApi.Tests
 
             Assert.Equal(2, (long)user["Id"]);
             Assert.Equal("000012345", (string)Get("AccountService/User/ana")["Policy"]);
+
+            var failed = Post("AccountService/CreateUser", new { User = "otro", Policy = "abc" }, Credentials, HttpStatusCode.BadRequest);
+            Assert.Equal("{\"Message\":\"No se pudo crear el usuario.\"}", failed.ToString(Newtonsoft.Json.Formatting.None));
         }
 
         [Fact]

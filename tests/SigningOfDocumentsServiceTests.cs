@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using Xunit;
 
 namespace CustomerAccess.WebApi.Tests
@@ -25,6 +26,9 @@ namespace CustomerAccess.WebApi.Tests
             Assert.Equal(new DateTime(2026, 2, 1).ToShortDateString(), (string)documents[0]["IssueDate"]);
             Assert.Equal("Tomador", (string)documents[0]["DestinedTo"]);
             Assert.Equal(new[] { "", "", "" }, new[] { "DocumentId", "DocumentName", "IssueDate" }.Select(field => (string)documents[1][field]));
+
+            Sql("ALTER TABLE SignatureRequests RENAME TO SignatureRequestsAside");
+            Assert.Equal("Error al obtener los documentos.", (string)Get("SigningOfDocumentsService/GetDocumentsPendingSignature/000054321", HttpStatusCode.InternalServerError)["Message"]);
         }
 
         [Fact]
@@ -45,7 +49,7 @@ namespace CustomerAccess.WebApi.Tests
         public void GetPoliciesPendingSignatureByUserAnswersTheUsersPolicies()
         {
             Assert.Equal("000054321", (string)Get("SigningOfDocumentsService/GetPoliciesPendingSignatureByUser/acme").Single()["PolicyNumber"]);
-            Assert.Equal("Error al intentar obtener la documentación pendiente de firma.", (string)Get("SigningOfDocumentsService/GetPoliciesPendingSignatureByUser/nadie")["Message"]);
+            Assert.Equal("Error al intentar obtener la documentación pendiente de firma.", (string)Get("SigningOfDocumentsService/GetPoliciesPendingSignatureByUser/nadie", HttpStatusCode.InternalServerError)["Message"]);
         }
     }
 }

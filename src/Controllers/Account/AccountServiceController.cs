@@ -16,9 +16,9 @@ namespace CustomerAccess.WebApi.Controllers.Account
         [HttpGet, Route("AccountValidate/{typedoc=}/{numdoc=}/{sex=}/{policy=}/{user=}")]
         public HttpResponseMessage GetAccountValidate(string typedoc, string numdoc, string sex, string policy, string user)
         {
-            if (!string.IsNullOrEmpty(policy))
+            if (long.TryParse(policy, out long policyNumber))
             {
-                policy = Convert.ToInt64(policy).ToString("D9");
+                policy = policyNumber.ToString("D9");
             }
 
             eStatusCreate Status = new ClientsService().GetClientValidate(typedoc, numdoc, sex, policy, user);
@@ -67,7 +67,8 @@ namespace CustomerAccess.WebApi.Controllers.Account
                 }
                 catch (Exception ex)
                 {
-                    return Request.CreateResponse(HttpStatusCode.BadRequest, ex);
+                    Elmah.ErrorSignal.FromCurrentContext().Raise(ex);
+                    return Request.CreateResponse(HttpStatusCode.BadRequest, new HttpError("No se pudo crear el usuario."));
                 }
             }
         }
@@ -76,14 +77,14 @@ namespace CustomerAccess.WebApi.Controllers.Account
         [BasicAuthentication]
         public HttpResponseMessage AccountValidate(Users userform)
         {
-            if (!string.IsNullOrEmpty(userform.Policy))
+            if (long.TryParse(userform.Policy, out long policyNumber))
             {
-                userform.Policy = Convert.ToInt64(userform.Policy).ToString("D9");
+                userform.Policy = policyNumber.ToString("D9");
             }
 
             ResultValidate response = new ResultValidate("500", "Los datos ingresados no corresponden a un cliente válido.");
 
-            if (!userform.DocType.Equals("CUIT") || userform.DocType.Equals("CUIT"))
+            if (userform.DocType != null)
             {
                 if (userform.Sex != null && userform.Sex.ToUpper().StartsWith("CO")) //Como se califica al cliente
                     userform.Sex = "Compañía";

@@ -55,9 +55,10 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                           new HttpError("Error al obtener los documentos.")) :
                     Request.CreateResponse(HttpStatusCode.OK, response);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return Request.CreateResponse(HttpStatusCode.OK, new HttpError("Error al obtener los documentos."));
+                Elmah.ErrorSignal.FromCurrentContext().Raise(ex);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, new HttpError("Error al obtener los documentos."));
             }
         }
 
@@ -112,9 +113,10 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                    new HttpError("Error al obtener las pólizas.")) :
                    Request.CreateResponse(HttpStatusCode.OK, response);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return Request.CreateResponse(HttpStatusCode.OK, new HttpError("Error al intentar obtener la documentación pendiente de firma."));
+                Elmah.ErrorSignal.FromCurrentContext().Raise(ex);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, new HttpError("Error al intentar obtener la documentación pendiente de firma."));
             }
 
         }
