@@ -51,7 +51,7 @@ namespace CustomerAccess.WebApi.Controllers.Policies
                 {
                     Address = model.Address,
                     Apartment = model.Apartment,
-                    Floor = model.Floor ?? default(int?),
+                    Floor = model.Floor,
                     Locality = model.Locality,
                     ZipCode = model.ZipCode,
                     TransactionRequest = new TransactionRequests()

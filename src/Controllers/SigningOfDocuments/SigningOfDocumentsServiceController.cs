@@ -100,8 +100,6 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                 ISignatureRequestService sRequestService =
                     new SignatureRequestService();
 
-                IClientsService clientsService = new ClientsService();
-
                 IUsersService userService = new UsersService();
 
                 Users user = userService.GetUser(userName);
