@@ -21,8 +21,8 @@ namespace CustomerAccess.WebApi.Controllers.Account
                 policy = policyNumber.ToString("D9");
             }
 
-            eStatusCreate Status = new ClientsService().GetClientValidate(typedoc, numdoc, sex, policy, user);
-            return Request.CreateResponse(HttpStatusCode.OK, Status);
+            eStatusCreate status = new ClientsService().GetClientValidate(typedoc, numdoc, sex, policy, user);
+            return Request.CreateResponse(HttpStatusCode.OK, status);
 
         }
         [HttpGet, Route("User/{id=}")]

@@ -202,7 +202,7 @@ namespace CustomerAccess.WebApi.Controllers.Policies
 
         private IList<ErrorModel> ValidChangeMailRequestData(ChangeMailRequestModel model)
         {
-            EmailAddressAttribute emailCheker = new EmailAddressAttribute();
+            EmailAddressAttribute emailChecker = new EmailAddressAttribute();
             IList<ErrorModel> result = new List<ErrorModel>();
             if (string.IsNullOrEmpty(model.Email))
             {
@@ -211,7 +211,7 @@ namespace CustomerAccess.WebApi.Controllers.Policies
                     Code = 1,
                     Description = "Debe ingresar el mail"
                 });
-            }else if(!emailCheker.IsValid(model.Email))
+            }else if(!emailChecker.IsValid(model.Email))
             {
                 result.Add(new ErrorModel()
                 {

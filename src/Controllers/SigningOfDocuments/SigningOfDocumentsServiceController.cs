@@ -31,11 +31,11 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                         new HttpError("El llamado esperaba un parámetro"));
                 }
 
-                ISignatureRequestService sRequestService =
+                ISignatureRequestService signatureRequestService =
                     new SignatureRequestService();
 
                 List<DocumentPendingSignatureModel> response =
-                    sRequestService.GetSignatureRequestsByPolicy(policyNumber).Select(
+                    signatureRequestService.GetSignatureRequestsByPolicy(policyNumber).Select(
                         x => new DocumentPendingSignatureModel
                         {
                             Id = x.Id,
@@ -71,10 +71,10 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
 
             try
             {
-                ISignatureRequestService sRequestService =
+                ISignatureRequestService signatureRequestService =
                     new SignatureRequestService();
 
-                result.Data = sRequestService.SaveSignatureOnline(model.DocumentIds, model.User, model.PolicyNumber);
+                result.Data = signatureRequestService.SaveSignatureOnline(model.DocumentIds, model.User, model.PolicyNumber);
                 result.Success = true;
                 return Request.CreateResponse(HttpStatusCode.OK, result);
             }
@@ -97,7 +97,7 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                         new HttpError("El llamado esperaba un parámetro"));
                 }
 
-                ISignatureRequestService sRequestService =
+                ISignatureRequestService signatureRequestService =
                     new SignatureRequestService();
 
                 IUsersService userService = new UsersService();
@@ -105,7 +105,7 @@ namespace CustomerAccess.WebApi.Controllers.SigningOfDocuments
                 Users user = userService.GetUser(userName);
 
                 // Obtengo las polizas pendientes de firma del usuario.
-                var response = sRequestService.GetPoliciesPendingSignatureByUser(user.Id);
+                var response = signatureRequestService.GetPoliciesPendingSignatureByUser(user.Id);
 
                 return response == null ? Request.CreateResponse(HttpStatusCode.NotFound,
                    new HttpError("Error al obtener las pólizas.")) :

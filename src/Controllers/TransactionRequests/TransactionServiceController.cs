@@ -40,10 +40,10 @@ namespace CustomerAccess.WebApi.Controllers.TransactionRequests
         {
             IDictionary<int, string> list = new Dictionary<int, string>();
 
-            var item = _transactionTypeService.GetAll().ToList();
-            foreach (var i in item)
+            var transactionTypes = _transactionTypeService.GetAll().ToList();
+            foreach (var transactionType in transactionTypes)
             {
-                list.Add(i.Id, i.Description);
+                list.Add(transactionType.Id, transactionType.Description);
             }
 
             if (list == null || !list.Any())
